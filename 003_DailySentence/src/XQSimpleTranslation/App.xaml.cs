@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace XQSimpleTranslation
+{
+    public partial class App : Application
+    {
+    }
+}
