@@ -10,7 +10,7 @@ namespace YoudaoFanyiApi
 {
     public class YoudaoFanyi
     {
-        private string ApiUrl = "http://fanyi.youdao.com/openapi.do?keyfrom=YOUR_KEYFROM&key=YOUR_API_KEY&type=data&doctype=xml&version=1.1&q=";
+        public string ApiUrl = "http://fanyi.youdao.com/openapi.do?keyfrom=YOUR_KEYFROM&key=YOUR_API_KEY&type=data&doctype=xml&version=1.1&q=";
 
         public Dictionary<string, string> Fanyi(string word)
         {
