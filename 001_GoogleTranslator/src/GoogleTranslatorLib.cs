@@ -7,6 +7,8 @@ namespace GoogleTranslator
     {
         fenleliaLib fenlelia = new fenleliaLib();
 
+        public string transBaseUrl = "https://translate.googleapis.com/translate_a/single?client=gtx";
+
         public string translateString(string strToTranslate, string fromLanguage, string toLanguage)
         {
             string translatedStr = "";
@@ -16,7 +18,6 @@ namespace GoogleTranslator
             // request URL.
             strToTranslate = HttpUtility.UrlEncode(strToTranslate);
 
-            string transBaseUrl = "https://translate.googleapis.com/translate_a/single?client=gtx";
             string transFullUrl = transBaseUrl;
             {
                 transFullUrl += ("&sl=" + fromLanguage);
