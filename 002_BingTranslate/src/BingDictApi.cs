@@ -10,6 +10,10 @@ namespace BingTranslate
 {
     public class BingDictApi
     {
+        /// <summary>
+        /// The dictionary service's address; {0} stands for the URL-encoded word.
+        /// </summary>
+        public string ApiUrl = "http://dictservice.example/BingDictService.aspx?Word={0}";
 
         /// <summary>
         /// 从指定网站获取源文件
@@ -47,7 +51,7 @@ namespace BingTranslate
 
             // Encodes spaces and non-ASCII letters so the word survives as a single query value.
             string url_word = HttpUtility.UrlEncode(word);
-            string url = String.Format("http://dictservice.example/BingDictService.aspx?Word={0}", url_word);//构造网址
+            string url = String.Format(ApiUrl, url_word);//构造网址
             string source = GetSource(url);//获取源文件
 
             // GetSource returns an empty string on any network error, and the service answers with
