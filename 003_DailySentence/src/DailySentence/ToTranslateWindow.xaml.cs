@@ -8,7 +8,7 @@ using System.Windows.Media;
 using BaiduTranslateAPI;
 using BingTranslate;
 using GoogleTranslator;
-using Share;
+using static DailySentence.Share;
 using System.Windows.Documents;
 using System.Windows.Input;
 using YoudaoFanyiApi;

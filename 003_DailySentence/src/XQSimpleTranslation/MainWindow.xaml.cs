@@ -22,10 +22,10 @@ namespace XQSimpleTranslation
             this.InitializeComponent();
             notifyIcon = new Forms.NotifyIcon();
             notifyIcon.BalloonTipText = "XQSimpleTranslation";
-            notifyIcon.ShowBalloonTip(2000);
             notifyIcon.Text = "XQSimpleTranslation";
             notifyIcon.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Forms.Application.ExecutablePath);
             notifyIcon.Visible = true;
+            notifyIcon.ShowBalloonTip(2000);
             Forms.MenuItem menuSet = new Forms.MenuItem("Set");//设置按钮
             menuSet.Click += this.SetWindow;
 
