@@ -54,16 +54,7 @@ namespace TranslateServer
                 HttpListenerContext context = listener.GetContext();
                 string[] pathAndQuery = context.Request.RawUrl.Split(new[] { '?' }, 2);
                 NameValueCollection query = HttpUtility.ParseQueryString(pathAndQuery.Length > 1 ? pathAndQuery[1] : "", Encoding.UTF8);
-                string reply;
-                try
-                {
-                    reply = Answer(pathAndQuery[0], query);
-                }
-                catch (Exception e)
-                {
-                    context.Response.StatusCode = 500;
-                    reply = e.Message;
-                }
+                string reply = Answer(pathAndQuery[0], query);
                 byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
                 if (reply == null)
                 {
