@@ -28,15 +28,17 @@ namespace BingTranslate
                 // Milliseconds; a timeout surfaces as an exception and ends in the empty-string
                 // path.
                 hr.Timeout = 5000; //设置超时
-                WebResponse hs = hr.GetResponse();
-                Stream sr = hs.GetResponseStream();
-                Encoding ec = Encoding.GetEncoding("utf-8");
+                using (WebResponse hs = hr.GetResponse())
+                {
+                    Stream sr = hs.GetResponseStream();
+                    Encoding ec = Encoding.GetEncoding("utf-8");
 
-                StreamReader ReadStream = new StreamReader(sr, ec);
-                string source = ReadStream.ReadToEnd();
-                sr.Close();
-                ReadStream.Close();
-                return source;
+                    StreamReader ReadStream = new StreamReader(sr, ec);
+                    string source = ReadStream.ReadToEnd();
+                    sr.Close();
+                    ReadStream.Close();
+                    return source;
+                }
             }
             catch (Exception e)
             {

@@ -101,22 +101,24 @@ namespace YoudaoFanyiApi
                 WebRequest webReq = WebRequest.Create(PageUrl);
                 // The timeout is in milliseconds, so a request gives up after ten seconds.
                 webReq.Timeout = 10000;
-                WebResponse webRes = webReq.GetResponse();
-                Stream str = webRes.GetResponseStream();
-                Encoding encoding = Encoding.GetEncoding("utf-8");
-                StreamReader reader = new StreamReader(str, encoding);
-                string all_html = reader.ReadToEnd();
-                str.Close();
-                reader.Close();
-                return all_html ;
+                using (WebResponse webRes = webReq.GetResponse())
+                {
+                    Stream str = webRes.GetResponseStream();
+                    Encoding encoding = Encoding.GetEncoding("utf-8");
+                    StreamReader reader = new StreamReader(str, encoding);
+                    string all_html = reader.ReadToEnd();
+                    str.Close();
+                    reader.Close();
+                    return all_html ;
+                }
        
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                // Returning an empty string makes the caller's LoadXml throw an XmlException, so a
-                // network failure surfaces as an XML parse error rather than a null result.
-                return "";
+                // Rethrown, so a network failure reaches the caller as itself and not as an XML
+                // parse error of an empty reply.
+                throw;
             }
         }
        

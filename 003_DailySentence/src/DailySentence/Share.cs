@@ -223,6 +223,10 @@ namespace DailySentence
             catch (Exception)
             {
             }
+            finally
+            {
+                Software?.Close();
+            }
             return isStart;
 
         }
@@ -304,22 +308,24 @@ namespace DailySentence
                 WebRequest request = WebRequest.Create(PageUrl);
                 //设置连接超时时间   
                 request.Timeout = 10000;
-                WebResponse response = request.GetResponse();
-                Stream streamReceive = response.GetResponseStream();
-                // The page is always decoded as GB2312, whatever charset the server declares.
-                Encoding encoding = Encoding.GetEncoding("GB2312");
-                if (streamReceive != null)
+                using (WebResponse response = request.GetResponse())
                 {
-                    StreamReader streamReader = new StreamReader(streamReceive, encoding);
-                    string strResult = null;
-                    while ((strResult = streamReader.ReadLine()) != null)
+                    Stream streamReceive = response.GetResponseStream();
+                    // The page is always decoded as GB2312, whatever charset the server declares.
+                    Encoding encoding = Encoding.GetEncoding("GB2312");
+                    if (streamReceive != null)
                     {
-                        arrHtml.Add(strResult);
+                        StreamReader streamReader = new StreamReader(streamReceive, encoding);
+                        string strResult = null;
+                        while ((strResult = streamReader.ReadLine()) != null)
+                        {
+                            arrHtml.Add(strResult);
+                        }
+                        streamReceive.Close();
+                        streamReader.Close();
                     }
-                    streamReceive.Close();
-                    streamReader.Close();
+                    return arrHtml;
                 }
-                return arrHtml;
             }
             catch (Exception)
             {

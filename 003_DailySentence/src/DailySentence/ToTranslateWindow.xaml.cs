@@ -75,9 +75,12 @@ namespace DailySentence
             {
                 toTranslate = TranslateWords.Substring(0, 200);
             }
+            // Each call has its own YoudaoFanyi, so a second click cannot overwrite the results
+            // that this call's continuation reads.
+            var youdao = new YoudaoFanyi { ApiUrl = this.youdao.ApiUrl };
             var task = new Task<string>(() =>
             {
-                // Fanyi stores its results on the shared youdao field, and the continuation below
+                // Fanyi stores its results on this call's youdao object, and the continuation below
                 // reads them from there rather than from the task result.
                 youdao.Fanyi(toTranslate);
                 var s =
@@ -95,6 +98,11 @@ namespace DailySentence
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
+                    if (Str.IsFaulted)
+                    {
+                        RichTxtTranslate.AppendText("错误：" + Str.Exception.InnerException.Message);
+                        return;
+                    }
 
                     var myFlowDocument = new FlowDocument();
                     myFlowDocument.Blocks.Add(new Paragraph(
@@ -211,13 +219,17 @@ namespace DailySentence
             task.Start();
             task.ContinueWith(str =>
             {
-                // If the request threw, Result rethrows it wrapped in an AggregateException on
-                // this pool thread, and the placeholder stays.
-                var BdOb = str.Result;
+                // If the request threw, the error replaces the placeholder below.
+                var BdOb = str.IsFaulted ? null : str.Result;
 
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
+                    if (str.IsFaulted)
+                    {
+                        RichTxtTranslate.AppendText("错误：" + str.Exception.InnerException.Message);
+                        return;
+                    }
                     // A null result is reported to the user as a long sentence that cannot be
                     // translated.
                     if (BdOb == null)
@@ -242,7 +254,8 @@ namespace DailySentence
 
                     // Each definition becomes one paragraph, formatted as "pos:" and "def:" lines.
                     // The same applies to example sentences below, formatted as "eng:" and "chn:".
-                    for (int i = 0; i < BdOb.defs.Count(); i++)
+                    // A section missing from the reply is null and adds no paragraph.
+                    for (int i = 0; BdOb.defs != null && i < BdOb.defs.Count(); i++)
                     {
                         string a = BdOb.defs[i].pos;
                         string b = BdOb.defs[i].def;
@@ -262,7 +275,7 @@ namespace DailySentence
                               Foreground = new SolidColorBrush(Colors.BlueViolet),
                               Text = "例句："
                           }));
-                    for (int i = 0; i < BdOb.sams.Count(); i++)
+                    for (int i = 0; BdOb.sams != null && i < BdOb.sams.Count(); i++)
                     {
                         string a = BdOb.sams[i].eng;
                         string b = BdOb.sams[i].chn;
@@ -294,11 +307,11 @@ namespace DailySentence
                 return BaiduTranslator.TranslateAuto(TranslateWords);
             });
             task.Start();
-            // Baidu and Google return plain strings, so the result replaces the placeholder as
-            // unformatted text.
+            // Baidu and Google return plain strings, so the result, or the error if the request
+            // threw, replaces the placeholder as unformatted text.
             task.ContinueWith(str =>
             {
-                var s = str.Result;
+                var s = str.IsFaulted ? "错误：" + str.Exception.InnerException.Message : str.Result;
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
@@ -322,7 +335,7 @@ namespace DailySentence
             task.Start();
             task.ContinueWith(str =>
             {
-                var s = str.Result;
+                var s = str.IsFaulted ? "错误：" + str.Exception.InnerException.Message : str.Result;
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();

@@ -36,7 +36,8 @@ namespace DailySentence
                 return sb;
             });
             task.Start();
-            // Runs even when the lookup task faults; the youdao properties are read directly here.
+            // Runs even when the lookup task faults, and then shows the error; otherwise the youdao
+            // properties are read directly here.
             task.ContinueWith((Str) =>
             {
                 // The continuation runs on a pool thread, so the document must be built and
@@ -44,6 +45,11 @@ namespace DailySentence
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
+                    if (Str.IsFaulted)
+                    {
+                        RichTxtTranslate.AppendText("错误：" + Str.Exception.InnerException.Message);
+                        return;
+                    }
                     var flowDocument = new FlowDocument();
                     flowDocument.Blocks.Add(new Paragraph(new Run()
                     {

@@ -22,15 +22,16 @@ namespace DailySentence
             d.SetValue(EscapeClosesWindowProperty, value);
 
         /// <summary>
-        /// Subscribes on every change of the value, whatever the new value is. Elements that are
-        /// not a Window are ignored.
+        /// Subscribes while the value is true and unsubscribes when it turns false. Elements that
+        /// are not a Window are ignored.
         /// </summary>
         private static void OnEscapeClosesWindowChanged(DependencyObject d,
             DependencyPropertyChangedEventArgs e)
         {
             if (d is Window window)
             {
-                window.PreviewKeyDown += Window_PreviewKeyDown;
+                window.PreviewKeyDown -= Window_PreviewKeyDown;
+                if ((bool)e.NewValue) window.PreviewKeyDown += Window_PreviewKeyDown;
             }
         }
 

@@ -56,6 +56,7 @@ namespace XQSimpleTranslation
       private void Close(object sender, EventArgs e)
       {
          //退出程序
+         notifyIcon.Dispose();
          Application.Current.Shutdown();
       }
 
