@@ -19,12 +19,8 @@ namespace GoogleTranslator
             strToTranslate = HttpUtility.UrlEncode(strToTranslate);
 
             string transFullUrl = transBaseUrl;
-            {
-                transFullUrl += ("&sl=" + fromLanguage);
-            }
-            {
-                transFullUrl += ("&tl=" + toLanguage);
-            }
+            transFullUrl += ("&sl=" + fromLanguage);
+            transFullUrl += ("&tl=" + toLanguage);
             transFullUrl += "&dt=t";
             transFullUrl += ("&q=" + strToTranslate);
 
@@ -32,11 +28,10 @@ namespace GoogleTranslator
             {
                 respHtml = fenlelia.getUrlRespHtml(transFullUrl);
 
-                bool captureOk = false;
                 // Takes only the first quoted string after the opening "[[[" of the JSON reply, so
                 // only the first returned segment is kept; a failed match or any thrown error
                 // leaves the result empty.
-                captureOk = fenlelia.extractSingleStr("\\[\\[\\[\"(.+?)\",\".+?\",", respHtml, out translatedStr);
+                fenlelia.extractSingleStr("\\[\\[\\[\"(.+?)\",\".+?\",", respHtml, out translatedStr);
             }
             catch
             {
@@ -50,11 +45,10 @@ namespace GoogleTranslator
         {
             for (int i = 0; i < words.Length; i++)
             {
-                string temp = words.Substring(i, 1);
                 // Any character that GB2312 encodes in two bytes counts as Chinese, so full-width
                 // punctuation also sends the text to English.
-                byte[] ff = Encoding.GetEncoding("gb2312").GetBytes(temp);
-                if (ff.Length == 2)
+                byte[] bytes = Encoding.GetEncoding("gb2312").GetBytes(words.Substring(i, 1));
+                if (bytes.Length == 2)
                 {
                     return true;
                 }
@@ -74,20 +68,12 @@ namespace GoogleTranslator
         }
         public string TransZhcnToEn(string strToTranslate)
         {
-            string translatedStr = "";
-
-            translatedStr = translateString(strToTranslate, "zh-CN", "en");
-
-            return translatedStr;
+            return translateString(strToTranslate, "zh-CN", "en");
         }
 
         public string TransEnToZhcn(string strToTranslate)
         {
-            string translatedStr = "";
-
-            translatedStr = translateString(strToTranslate, "en", "zh-CN");
-
-            return translatedStr;
+            return translateString(strToTranslate, "en", "zh-CN");
         }
     }
 }
