@@ -24,19 +24,19 @@ namespace BingTranslate
         {
             try
             {
-                WebRequest hr = WebRequest.Create(PageUrl);
+                WebRequest request = WebRequest.Create(PageUrl);
                 // Milliseconds; a timeout surfaces as an exception and ends in the empty-string
                 // path.
-                hr.Timeout = 5000; //设置超时
-                using (WebResponse hs = hr.GetResponse())
+                request.Timeout = 5000; //设置超时
+                using (WebResponse response = request.GetResponse())
                 {
-                    Stream sr = hs.GetResponseStream();
-                    Encoding ec = Encoding.GetEncoding("utf-8");
+                    Stream stream = response.GetResponseStream();
+                    Encoding encoding = Encoding.GetEncoding("utf-8");
 
-                    StreamReader ReadStream = new StreamReader(sr, ec);
-                    string source = ReadStream.ReadToEnd();
-                    sr.Close();
-                    ReadStream.Close();
+                    StreamReader reader = new StreamReader(stream, encoding);
+                    string source = reader.ReadToEnd();
+                    stream.Close();
+                    reader.Close();
                     return source;
                 }
             }
