@@ -24,14 +24,14 @@ namespace YoudaoFanyiApi
             doc.LoadXml(GetSource(url));
 
             XmlNodeList nodes_Translation = doc.SelectNodes("//paragraph");
-            XmlNodeList nodes_utk = doc.SelectNodes("//phonetic");
+            XmlNodeList nodes_phonetic = doc.SelectNodes("//phonetic");
             XmlNodeList nodes_explain = doc.SelectNodes("//explains//ex");
             XmlNodeList nodes_web = doc.SelectNodes("//explain");
 
             Dictionary<string, string> result = new Dictionary<string, string>();
 
             string translation = "";
-            string utk = "";
+            string phonetic = "";
             string explain = "";
             string web = "";
 
@@ -40,9 +40,9 @@ namespace YoudaoFanyiApi
                 translation = translation + node.InnerText + Environment.NewLine;
             }
 
-            foreach (XmlNode node in nodes_utk)
+            foreach (XmlNode node in nodes_phonetic)
             {
-                utk = utk + node.InnerText + Environment.NewLine;
+                phonetic = phonetic + node.InnerText + Environment.NewLine;
             }
 
             foreach (XmlNode node in nodes_explain)
@@ -55,19 +55,19 @@ namespace YoudaoFanyiApi
                 XmlNodeList nodes = node.ChildNodes;
                 string key = null;
                 string value = null;
-                foreach (XmlNode _node in nodes)
+                foreach (XmlNode child in nodes)
                 {
-                    if (_node.Name == "key")
+                    if (child.Name == "key")
                     {
-                        key = _node.InnerText;
+                        key = child.InnerText;
                     }
-                    if (_node.Name == "value")
+                    if (child.Name == "value")
                     {
-                        foreach (XmlNode __node in _node.ChildNodes)
+                        foreach (XmlNode valueNode in child.ChildNodes)
                         {
                             // Each value child is followed by a space, so "a", "b" builds "a b "
                             // and the TrimEnd on the entry line removes the final space.
-                            value = value + __node.InnerText + " ";
+                            value = value + valueNode.InnerText + " ";
                         }
                     }
                 }
@@ -76,14 +76,14 @@ namespace YoudaoFanyiApi
                 web = web + String.Format("{0}:{1}", key, value).TrimEnd() + Environment.NewLine;
             }
             result["翻译"] = translation.TrimEnd();
-            result["音标"] = utk.TrimEnd();
+            result["音标"] = phonetic.TrimEnd();
             result["基本释义"] = explain.TrimEnd();
             result["网络释义"] = web.TrimEnd();
 
             // The properties mirror the dictionary values and keep the last call's results until
             // Fanyi runs again.
             翻译 = translation.TrimEnd();
-            音标 = utk.TrimEnd();
+            音标 = phonetic.TrimEnd();
             基本释义 = explain.TrimEnd();
             网络释义 = web.TrimEnd();
             return result;
@@ -103,11 +103,11 @@ namespace YoudaoFanyiApi
                 webReq.Timeout = 10000;
                 using (WebResponse webRes = webReq.GetResponse())
                 {
-                    Stream str = webRes.GetResponseStream();
+                    Stream stream = webRes.GetResponseStream();
                     Encoding encoding = Encoding.GetEncoding("utf-8");
-                    StreamReader reader = new StreamReader(str, encoding);
+                    StreamReader reader = new StreamReader(stream, encoding);
                     string all_html = reader.ReadToEnd();
-                    str.Close();
+                    stream.Close();
                     reader.Close();
                     return all_html ;
                 }
