@@ -50,7 +50,7 @@ namespace DailySentence
 
             // At most 50 attempts with a 100 ms sleep between them, so the retry loop gives up
             // after roughly 5 seconds.
-            int sum = 0;
+            int attempts = 0;
             while (true)
             {
                 if (DesktopShellWindow != IntPtr.Zero)
@@ -72,8 +72,8 @@ namespace DailySentence
                 }
 
 
-                sum = sum + 1;
-                if (sum == 50)
+                attempts = attempts + 1;
+                if (attempts == 50)
                 {
                     break;
                 }
@@ -141,7 +141,7 @@ namespace DailySentence
             FormattedText ft = new FormattedText(
                 text, CultureInfo.InvariantCulture,
                 System.Windows.FlowDirection.LeftToRight,
-                new Typeface(fontFamily.ToString()), fontSize, Brushes.Black
+                new Typeface(fontFamily), fontSize, Brushes.Black
               );
 
             // The width includes trailing spaces, so "ab " measures wider than "ab", which matters
@@ -159,46 +159,43 @@ namespace DailySentence
         //param FileName  程序启动路径 :可执行文件的绝对路径
         public static Boolean RunWhenStart(Boolean started, string exeName, string path)
         {
+            RegistryKey currentUser = Registry.CurrentUser;
+            // The Run key under HKEY_CURRENT_USER affects only the current user and needs no
+            // administrator rights.
+            RegistryKey runKey = currentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
+            if (runKey == null)
+            {
+                runKey = currentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
+            }
+            if (started == true)
             {
 
-                RegistryKey HKLM = Registry.CurrentUser;
-                // The Run key under HKEY_CURRENT_USER affects only the current user and needs no
-                // administrator rights.
-                RegistryKey Software = HKLM.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
-                if (Software == null)
-                {
-                    Software = HKLM.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
-                }
-                if (started == true)
+                try
                 {
 
-                    try
-                    {
-
-                        Software.SetValue(exeName, path);
-                        Software.Close();
-                    }
-                    catch
-                    {
-                        return false;
-                    }
+                    runKey.SetValue(exeName, path);
+                    runKey.Close();
                 }
-                else
-                { //开机自动运行被取消    
-                    try
-                    {
-                        // Deleting a value that does not exist throws, so turning off a start-up
-                        // entry that was never set returns false.
-                        Software.DeleteValue(exeName);
-                        Software.Close();
-                    }
-                    catch
-                    {
-                        return false;
-                    }
-
-                } //end else
+                catch
+                {
+                    return false;
+                }
             }
+            else
+            { //开机自动运行被取消    
+                try
+                {
+                    // Deleting a value that does not exist throws, so turning off a start-up
+                    // entry that was never set returns false.
+                    runKey.DeleteValue(exeName);
+                    runKey.Close();
+                }
+                catch
+                {
+                    return false;
+                }
+
+            } //end else
             return true;
 
         }
@@ -211,13 +208,13 @@ namespace DailySentence
         public static bool IsAutoStartup(string name)
         {
             bool isStart = false;
-            RegistryKey loca = Registry.CurrentUser;
-            RegistryKey Software = loca.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
+            RegistryKey currentUser = Registry.CurrentUser;
+            RegistryKey runKey = currentUser.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run", true);
             try
             {
-                // If the Run key is missing, Software is null and the exception is swallowed, so
+                // If the Run key is missing, runKey is null and the exception is swallowed, so
                 // the result is false; a value that is not a string also gives false.
-                string value = (string)Software.GetValue(name);
+                string value = (string)runKey.GetValue(name);
                 isStart = !string.IsNullOrEmpty(value);
             }
             catch (Exception)
@@ -225,7 +222,7 @@ namespace DailySentence
             }
             finally
             {
-                Software?.Close();
+                runKey?.Close();
             }
             return isStart;
 
@@ -329,7 +326,6 @@ namespace DailySentence
             }
             catch (Exception)
             {
-                arrHtml = null;
                 // null means the request failed, while an empty list means the page had no lines
                 // or no stream, so callers must tell the two apart.
                 return null;
