@@ -83,13 +83,12 @@ namespace DailySentence
                 // Fanyi stores its results on this call's youdao object, and the continuation below
                 // reads them from there rather than from the task result.
                 youdao.Fanyi(toTranslate);
-                var s =
+                return
                     string.Format("{0}{1}\r\n{2}\r\n{3}", toTranslate, string.IsNullOrEmpty(youdao.音标) ? "" : string.Format("[{0}]", youdao.音标), youdao.翻译,
                     youdao.基本释义);
-                return s;
             });
             task.Start();
-            task.ContinueWith(Str =>
+            task.ContinueWith(t =>
             {
                 // The continuation runs on a pool thread, so all RichTextBox work is marshalled to
                 // the UI thread. Invoke blocks until the UI thread is free, which is only after
@@ -98,9 +97,9 @@ namespace DailySentence
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
-                    if (Str.IsFaulted)
+                    if (t.IsFaulted)
                     {
-                        RichTxtTranslate.AppendText("错误：" + Str.Exception.InnerException.Message);
+                        RichTxtTranslate.AppendText("错误：" + t.Exception.InnerException.Message);
                         return;
                     }
 
@@ -212,22 +211,22 @@ namespace DailySentence
             // The Bing path sends the full text with no 200-character cut.
             var task = new Task<BingDictApi.BingDictobject>(() =>
             {
-                BingDictApi bbi = new BingDictApi();
-                return bbi.Translate(TranslateWords);
+                BingDictApi bingDictApi = new BingDictApi();
+                return bingDictApi.Translate(TranslateWords);
 
             });
             task.Start();
-            task.ContinueWith(str =>
+            task.ContinueWith(t =>
             {
                 // If the request threw, the error replaces the placeholder below.
-                var BdOb = str.IsFaulted ? null : str.Result;
+                var BdOb = t.IsFaulted ? null : t.Result;
 
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
-                    if (str.IsFaulted)
+                    if (t.IsFaulted)
                     {
-                        RichTxtTranslate.AppendText("错误：" + str.Exception.InnerException.Message);
+                        RichTxtTranslate.AppendText("错误：" + t.Exception.InnerException.Message);
                         return;
                     }
                     // A null result is reported to the user as a long sentence that cannot be
@@ -257,15 +256,13 @@ namespace DailySentence
                     // A section missing from the reply is null and adds no paragraph.
                     for (int i = 0; BdOb.defs != null && i < BdOb.defs.Count(); i++)
                     {
-                        string a = BdOb.defs[i].pos;
-                        string b = BdOb.defs[i].def;
-                        string retu = string.Format("pos: {0}\r\ndef: {1}", a, b);
+                        string text = string.Format("pos: {0}\r\ndef: {1}", BdOb.defs[i].pos, BdOb.defs[i].def);
 
                         myFlowDocument.Blocks.Add(new Paragraph(
                           new Run
                           {
                               Foreground = new SolidColorBrush(Colors.Black),
-                              Text = retu
+                              Text = text
                           }));
 
                     }
@@ -277,15 +274,13 @@ namespace DailySentence
                           }));
                     for (int i = 0; BdOb.sams != null && i < BdOb.sams.Count(); i++)
                     {
-                        string a = BdOb.sams[i].eng;
-                        string b = BdOb.sams[i].chn;
-                        string retu = string.Format("eng: {0}\r\nchn: {1}", a, b);
+                        string text = string.Format("eng: {0}\r\nchn: {1}", BdOb.sams[i].eng, BdOb.sams[i].chn);
 
                         myFlowDocument.Blocks.Add(new Paragraph(
                          new Run
                          {
                              Foreground = new SolidColorBrush(Colors.Black),
-                             Text = retu
+                             Text = text
                          }));
 
                     }
@@ -309,9 +304,9 @@ namespace DailySentence
             task.Start();
             // Baidu and Google return plain strings, so the result, or the error if the request
             // threw, replaces the placeholder as unformatted text.
-            task.ContinueWith(str =>
+            task.ContinueWith(t =>
             {
-                var s = str.IsFaulted ? "错误：" + str.Exception.InnerException.Message : str.Result;
+                var s = t.IsFaulted ? "错误：" + t.Exception.InnerException.Message : t.Result;
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
@@ -333,9 +328,9 @@ namespace DailySentence
                 return googleTranslatorLib.TransAuto(TranslateWords);
             });
             task.Start();
-            task.ContinueWith(str =>
+            task.ContinueWith(t =>
             {
-                var s = str.IsFaulted ? "错误：" + str.Exception.InnerException.Message : str.Result;
+                var s = t.IsFaulted ? "错误：" + t.Exception.InnerException.Message : t.Result;
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();

@@ -30,24 +30,23 @@ namespace DailySentence
             var task = new Task<string>(() =>
             {
                 youdao.Fanyi(TranslateWords);
-                var sb = string.Format("{0}{1}\r\n{2}\r\n{3}", TranslateWords,
+                return string.Format("{0}{1}\r\n{2}\r\n{3}", TranslateWords,
                     string.IsNullOrEmpty(youdao.音标) ? "" : string.Format("[{0}]", youdao.音标),
                     youdao.翻译, youdao.基本释义);
-                return sb;
             });
             task.Start();
             // Runs even when the lookup task faults, and then shows the error; otherwise the youdao
             // properties are read directly here.
-            task.ContinueWith((Str) =>
+            task.ContinueWith(t =>
             {
                 // The continuation runs on a pool thread, so the document must be built and
                 // assigned on the UI thread.
                 RichTxtTranslate.Dispatcher.Invoke(new Action(() =>
                 {
                     RichTxtTranslate.Document.Blocks.Clear();
-                    if (Str.IsFaulted)
+                    if (t.IsFaulted)
                     {
-                        RichTxtTranslate.AppendText("错误：" + Str.Exception.InnerException.Message);
+                        RichTxtTranslate.AppendText("错误：" + t.Exception.InnerException.Message);
                         return;
                     }
                     var flowDocument = new FlowDocument();
