@@ -17,7 +17,7 @@ namespace DailySentence
             InitializeComponent();
         
         }
-        private void Close_OnClick(object sender, RoutedEventArgs e)
+        private void BtnClose_OnClick(object sender, RoutedEventArgs e)
         {
             this.Close();
         }
