@@ -29,15 +29,15 @@ namespace DailySentence
             this.ChkAutoRun.IsChecked = Share.IsAutoStartup("XQSimpleTranslation");
             this.ChkHotkey.IsChecked = Share.WIniFiles.ReadBool("XQSimpleTranslationCfg", "IsHotkey", false);
 
-            string Modkey = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "ControlKey", "Alt");
-            string Allkey = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "Key", "T");
+            string controlKey = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "ControlKey", "Alt");
+            string key = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "Key", "T");
             string[] controlKeyItems = new string[] { "Ctrl", "Alt", "Shift" };
             string[] keyItems = new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
             CmbControlKey.ItemsSource = controlKeyItems;
             CmbKey.ItemsSource = keyItems;
             foreach (var item in CmbControlKey.Items)
             {
-                if (item.ToString() == Modkey)
+                if (item.ToString() == controlKey)
                 {
                     CmbControlKey.SelectedItem = item;
                 }
@@ -45,7 +45,7 @@ namespace DailySentence
 
             foreach (var item in CmbKey.Items)
             {
-                if (item.ToString() == Allkey)
+                if (item.ToString() == key)
                 {
                CmbKey.SelectedItem = item;
                 }

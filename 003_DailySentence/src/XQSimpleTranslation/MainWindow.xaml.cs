@@ -71,8 +71,7 @@ namespace XQSimpleTranslation
             string controlKey = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "ControlKey", "Alt");
             string key = Share.WIniFiles.ReadString("XQSimpleTranslationCfg", "Key", "T");
             System.Windows.Forms.KeysConverter keysConvert = new System.Windows.Forms.KeysConverter();
-            System.Windows.Forms.Keys k = System.Windows.Forms.Keys.None;
-            k = (System.Windows.Forms.Keys)keysConvert.ConvertFromString(key);
+            System.Windows.Forms.Keys k = (System.Windows.Forms.Keys)keysConvert.ConvertFromString(key);
             HotKey.KeyFlags mod = 0;
             if (string.Equals(controlKey, "Alt", StringComparison.OrdinalIgnoreCase))
             {
